@@ -85,9 +85,9 @@ public class GamePlay : MonoBehaviour {
                     StartCoroutine(isWaving());
                 }
             }
-            // This fires at 11 and runs again on every later frame. It overrides the sprite reset
+            // This fires at 12 and runs again on every later frame. It overrides the sprite reset
             // in the reveal branch.
-            if (counter >= 11)
+            if (counter >= 12)
             {
                 girl.sprite = girlSprites[1];
                 print("Win");

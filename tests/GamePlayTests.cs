@@ -54,4 +54,14 @@ public class GamePlayTests {
         Press(KeyCode.Space);
         Assert.Single(Game.Numbers, o => o.activeSelf);
     }
+
+    [Fact]
+    public void TwelveWavesWin() {
+        Time.deltaTime = 0;
+        for (var i = 0; i < 11; i++) Press(KeyCode.Space);
+        Assert.DoesNotContain("Win", output.ToString());
+        Press(KeyCode.Space);
+        Press(KeyCode.Space);
+        Assert.EndsWith("True\nWin\nWin\n", output.ToString());
+    }
 }
