@@ -102,9 +102,8 @@ public class GamePlay : MonoBehaviour {
                 currentShebsheb = Instantiate(shebsehb) as GameObject;
                 currentShebsheb.transform.position = People[whoAppeared].transform.position;
             }
-            // This step is per frame and not scaled by deltaTime, so the chase speed depends on
-            // frame rate.
-            currentShebsheb.transform.position = Vector2.MoveTowards(currentShebsheb.transform.position, Pervert.position, 0.5f);
+            // The chaser moves 30 units a second, whatever the frame rate.
+            currentShebsheb.transform.position = Vector2.MoveTowards(currentShebsheb.transform.position, Pervert.position, 30f * Time.deltaTime);
         }
         if (Input.GetKeyDown(KeyCode.R))
         {

@@ -38,10 +38,11 @@ public class GamePlayTests {
     [Fact]
     public void CaughtSendsOneChaser() {
         FramesUntil(Watched);
+        Time.deltaTime = 0.02f;
         Press(KeyCode.Space);
         Press(KeyCode.Space);
         var start = Game.People.Single(o => o.activeSelf).transform.position;
-        Assert.Equal(Vector2.MoveTowards(start, Game.Pervert.position, 0.5f), GameObject.scene[^1].transform.position);
+        Assert.Equal(Vector2.MoveTowards(start, Game.Pervert.position, 30 * Time.deltaTime), GameObject.scene[^1].transform.position);
         FramesUntil(() => false);
         Assert.Equal(Game.Pervert.position, GameObject.scene[^1].transform.position);
         Assert.DoesNotContain(Game.Numbers, o => o.activeSelf);
