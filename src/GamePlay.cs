@@ -99,7 +99,7 @@ public class GamePlay : MonoBehaviour {
             if (doOnce == false)
             {
                 doOnce = true;
-                currentShebsheb = Instantiate(shebsehb) as GameObject;
+                currentShebsheb = Instantiate(shebsehb);
                 currentShebsheb.transform.position = People[whoAppeared].transform.position;
             }
             // The chaser moves 30 units a second, whatever the frame rate.
